@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.ImageEffects
+{
+	[AddComponentMenu ("Image Effects/Displacement/Vortex")]
+	[ExecuteInEditMode]
+	public class Vortex : ImageEffectBase  
+	{
+		/// <summary>
+		/// Default radius is wider than Twirl's 0.3. Angle and center defaults match.
+		/// </summary>
+		public Vector2 radius = new Vector2(0.4f, 0.4f);
+		public float angle = 50f;
+		public Vector2 center = new Vector2(0.5f, 0.5f);
+		
+		// Called by camera to apply image effect
+		void OnRenderImage (RenderTexture source, RenderTexture destination) {
+			ImageEffects.RenderDistortion (material, source, destination, angle, center, radius);
+		}
+	}
+}
