@@ -32,7 +32,6 @@ public class XboxMenuController : MonoBehaviour {
 			return;
 
 		// jump to next controller
-		PlayerID++;
 		PlayerID %= XCI.GetNumPluggedCtrlrs ();
 		PlayerID++;
 

@@ -1,0 +1,4 @@
+public abstract class GameMode {
+
+    public abstract bool IsGameWon(Player[] players, out Player winningPlayer);
+}
