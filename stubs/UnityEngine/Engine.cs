@@ -49,7 +49,7 @@ namespace UnityEngine
             var source = new RenderTexture();
             var destination = new RenderTexture();
             foreach (var c in gameObject.components.ToArray())
-                if (c is Behaviour b && b.enabled && b != this) Send(b, "OnRenderImage", source, destination);
+                if (c is Behaviour b && b.enabled) Send(b, "OnRenderImage", source, destination);
         }
     }
 
