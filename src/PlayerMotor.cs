@@ -40,9 +40,9 @@ public class PlayerMotor : MonoBehaviour
 
 	void OnEnable()
 	{
-		// Relies on playerManager already being set, which only Start does, so the first enable
-		// before Start skips this block.
-		if(playerManager.ID > 0)
+		// playerManager is set by Start, so the first enable before Start skips this block unless
+		// the inspector set it.
+		if(playerManager != null && playerManager.ID > 0)
 		{
 			CreateNewLine();
 			transform.rotation = Quaternion.identity;

@@ -43,7 +43,8 @@ public abstract class World
         return manager;
     }
 
-    // A player as the game scene holds it: manager, motor and the pad's input.
+    // A player as the game scene holds it: manager, motor and the pad's input. The motor's
+    // playerManager is left unset, so its first OnEnable comes before Start finds it.
     protected static PlayerMotor NewMotor(int id)
     {
         var manager = NewPlayer(id);

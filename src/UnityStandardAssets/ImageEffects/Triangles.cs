@@ -49,6 +49,8 @@ namespace UnityStandardAssets.ImageEffects
             if (HasMeshes() && currentTris == (totalWidth * totalHeight))
                 return meshes;
 
+            Cleanup();
+
             // 21666 triangles times 3 vertices is 64998 vertices, which stays under the
             // 65535-vertex limit of a 16-bit index mesh.
             int maxTris = 21666;
