@@ -29,7 +29,7 @@ public class PlayerMotor : MonoBehaviour
 
 		if(_dirIndicator == null)
 		{
-			_dirIndicator = Instantiate(directionIndicator, transform.position, transform.rotation) as GameObject;
+			_dirIndicator = Instantiate(directionIndicator, transform.position, transform.rotation);
 			_dirIndicator.transform.SetParent(this.transform);
 		}
 

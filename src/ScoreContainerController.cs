@@ -28,7 +28,7 @@ public class ScoreContainerController : MonoBehaviour
     {
         foreach(var item in players)
         {
-            GameObject scoreContainer = Instantiate(PlayerScoreViewerPrefab) as GameObject;
+            GameObject scoreContainer = Instantiate(PlayerScoreViewerPrefab);
                        scoreContainer.transform.position = Vector3.zero;
                        scoreContainer.transform.localScale = Vector3.one;
                        // Passing false keeps the local scale and position set above instead of
