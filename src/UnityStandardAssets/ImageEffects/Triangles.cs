@@ -62,15 +62,15 @@ namespace UnityStandardAssets.ImageEffects
             meshes = new Mesh[meshCount];
 
             int tris = 0;
-            int tri = 0;
+            int meshIndex = 0;
 
             for (tris = 0; tris < totalTris; )
             {
                 // The last mesh takes the remainder, so 30000 splits into 21666 and 8334.
                 int meshTriCount = Mathf.FloorToInt(Mathf.Clamp((totalTris - tris), 0, maxTris));
 
-				meshes[tri] = GetMesh(meshTriCount, tris, totalWidth, totalHeight);
-				tri++;
+				meshes[meshIndex] = GetMesh(meshTriCount, tris, totalWidth, totalHeight);
+				meshIndex++;
 
 				tris += maxTris;
             }
@@ -102,12 +102,12 @@ namespace UnityStandardAssets.ImageEffects
                 float y = Mathf.Floor(quadIndex / totalWidth) / totalHeight;
 
                 // Maps 0..1 to -1..1.
-                var z = new Vector3(x * 2.0f - 1.0f, y * 2.0f - 1.0f, 1.0f);
+                var position = new Vector3(x * 2.0f - 1.0f, y * 2.0f - 1.0f, 1.0f);
             
                 // All three corners share one position. Only the uv values tell them apart.
-                verts[i3] = z;
-                verts[i3 + 1] = z;
-                verts[i3 + 2] = z;
+                verts[i3] = position;
+                verts[i3 + 1] = position;
+                verts[i3 + 2] = position;
 
                 uvs[i3] = new Vector2(0.0f, 0.0f);
                 uvs[i3 + 1] = new Vector2(1.0f, 0.0f);
